@@ -456,18 +456,19 @@ namespace QueenAttack
         {
             for(int row = 1; row < 9; row++)
                 for(int col = 1; col < 9; col++)
-                     board[row, col] = -1;
-                    
+                     board[row, col] = 0;
+            foreach(int[] queen in Queens)
+                board[queen[0], queen[1]] = 1;
         }
         
         private int Check(int row, int col, int rInc, int cInc){
             int r = row+rInc;
             int c = col+cInc;
-            while(board[r, c]==0){
+            while(r > 0 && r < 9 && c > 0 && c < 9 && board[r, c]==0){
                 r+=rInc;
                 c+=cInc;
             }
-            if(board[r, c] == 1)
+            if(r > 0 && r < 9 && c > 0 && c < 9 && board[r, c] == 1)
                 return 1;
             return 0;
         }
