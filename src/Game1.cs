@@ -187,8 +187,7 @@ namespace QueenAttack
 
             if(!touching && touches.Count > 0 ) {
                 touching = true;
-                 TouchLocation firstTouch = ( from t in touches
-                select t).First<TouchLocation>();
+                 TouchLocation firstTouch = touches.First();
                 HandleBoardTouch(firstTouch);
                 HandleResetTouch( firstTouch );
             
