@@ -103,9 +103,7 @@ namespace QueenAttack
         {
             board[r, c] = 1;
 
-            int[] pos;
-            pos = new int[] { r, c };
-            Queens.Add(pos);
+            Queens.Add(new int[] { r, c });
         }
 
         public void SetSize(float size)
